@@ -112,5 +112,12 @@ namespace MelraRen.WP8.Ads
 				extras = value;
 			}
 		}
+
+		/// <summary>
+		/// The test flag and targeting as the ad service takes them with each load.
+		/// </summary>
+		internal AdService.Targeting ToTargeting() {
+			return new AdService.Targeting { Testing = forceTesting, Keywords = keywords, Birthday = birthday, Gender = gender.ToString(), Extras = extras };
+		}
 	}
 }

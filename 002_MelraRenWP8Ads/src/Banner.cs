@@ -1,4 +1,5 @@
 using System;
+using AdService;
 
 namespace MelraRen.WP8.Ads {
 	/// <summary>
@@ -19,6 +20,8 @@ namespace MelraRen.WP8.Ads {
 		public event Action AdClosed = delegate {};
 		public event Action AdLeftApplication = delegate {};
 
+		private AdView view;
+
 		/// <summary>
 		/// Creates a banner view.
 		/// </summary>
@@ -26,6 +29,13 @@ namespace MelraRen.WP8.Ads {
 		/// AdMob Ad Unit Id.
 		/// </param>
 		public void Create(string adUnitId) {
+			view = new AdView(adUnitId, false);
+			view.Loaded += () => AdLoaded();
+			view.FailedToLoad += reason => AdFailedToLoad(reason);
+			view.Opened += () => AdOpened();
+			view.Closing += () => AdClosing();
+			view.Closed += () => AdClosed();
+			view.LeftApplication += () => AdLeftApplication();
         }
 
 		/// <summary>
@@ -33,24 +43,29 @@ namespace MelraRen.WP8.Ads {
 		/// </summary>
 		/// <param name="request">An AdRequest with targeting information.</param>
 		public void LoadAd(WP8AdRequest request) {
+			view.Load(request.ToTargeting());
         }
 
 		/// <summary>
 		/// Show the banner view.
 		/// </summary>
 		public void Show() {
+			view.Show();
         }
 
 		/// <summary>
 		/// Hide the banner view.
 		/// </summary>
 		public void Hide() {
+			view.Hide();
         }
 
 		/// <summary>
 		/// Destroy the banner view.
 		/// </summary>
 		public void Destroy() {
+			view.Hide();
+			view = null;
         }
 	}
 }

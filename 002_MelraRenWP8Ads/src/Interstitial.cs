@@ -1,9 +1,10 @@
 using System;
+using AdService;
 
 namespace MelraRen.WP8.Ads {
 	/// <summary>
-	/// Nothing here sets _isLoaded to true, so IsLoaded stays false however often LoadAd or Show is
-	/// called.
+	/// This class represents an interstitial ad. IsLoaded turns true once LoadAd has brought an ad,
+	/// and false again on Destroy.
 	/// </summary>
 	public class Interstitial {
 		/// <summary>
@@ -21,6 +22,7 @@ namespace MelraRen.WP8.Ads {
 		/// setter.
 		/// </summary>
 		private bool _isLoaded;
+		private AdView view;
 
 		public Interstitial(){
 			_isLoaded = false;
@@ -40,6 +42,13 @@ namespace MelraRen.WP8.Ads {
 		/// AdMob Ad Unit Id.
 		/// </param>
 		public void Create(string adUnitId) {
+			view = new AdView(adUnitId, true);
+			view.Loaded += () => { _isLoaded = true; AdLoaded(); };
+			view.FailedToLoad += reason => AdFailedToLoad(reason);
+			view.Opened += () => AdOpened();
+			view.Closing += () => AdClosing();
+			view.Closed += () => AdClosed();
+			view.LeftApplication += () => AdLeftApplication();
         }
 
 		/// <summary>
@@ -47,18 +56,23 @@ namespace MelraRen.WP8.Ads {
 		/// </summary>
 		/// <param name="request">An AdRequest with targeting information.</param>
 		public void LoadAd(WP8AdRequest request) {
+			view.Load(request.ToTargeting());
         }
 
 		/// <summary>
 		/// Show this interstitial
 		/// </summary>
 		public void Show() {
+			view.Show();
         }
 
 		/// <summary>
 		/// Destroy the interstitial ad
 		/// </summary>
 		public void Destroy() {
+			view.Hide();
+			view = null;
+			_isLoaded = false;
         }
 	}
 }
