@@ -15,21 +15,21 @@ namespace AdService {
 
 	public class AdView {
 		public static AdView OnScreen;
-		public readonly string AdUnitId;
-		public readonly bool FullScreen;
+		readonly string adUnitId;
+		readonly bool fullScreen;
 		public Targeting Targeting;
 		public bool IsTestAd;
 		public event Action Loaded = delegate {}, Opened = delegate {}, Closing = delegate {}, Closed = delegate {}, LeftApplication = delegate {};
 		public event Action<string> FailedToLoad = delegate {};
 
 		public AdView (string adUnitId, bool fullScreen) {
-			AdUnitId = adUnitId;
-			FullScreen = fullScreen;
+			this.adUnitId = adUnitId;
+			this.fullScreen = fullScreen;
 		}
 
 		public void Load (Targeting targeting) {
 			Targeting = targeting;
-			if (string.IsNullOrEmpty(AdUnitId)) {
+			if (string.IsNullOrEmpty(adUnitId)) {
 				FailedToLoad("No ad unit was given.");
 				return;
 			}
@@ -40,7 +40,7 @@ namespace AdService {
 		// A full-screen ad opens as soon as it is shown; a banner opens when the user taps it.
 		public void Show () {
 			OnScreen = this;
-			if (FullScreen) Opened();
+			if (fullScreen) Opened();
 		}
 
 		public void Hide () {
@@ -52,7 +52,7 @@ namespace AdService {
 
 		public void Close () {
 			Closing();
-			if (FullScreen) Hide();
+			if (fullScreen) Hide();
 			Closed();
 		}
 	}
