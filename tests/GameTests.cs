@@ -82,6 +82,7 @@ public class GameTests {
 		Assert.False(source.isPlaying);
 		Frames(0.4f);
 		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("Music"));
 	}
 
 	[Fact]
@@ -105,7 +106,7 @@ public class GameTests {
 		Run();
 		Assert.True(first.GetComponent<AudioSource>().isPlaying);
 		Assert.False(Scenes.music.GetComponent<AudioSource>().isPlaying);
-		Assert.Null(Scenes.music.GetComponent<s_MusicPlayer>());
+		Assert.Same(first, Assert.Single(GameObject.FindGameObjectsWithTag("Music")));
 	}
 
 	[Fact]
@@ -117,8 +118,7 @@ public class GameTests {
 		Engine.Reset();
 		Run();
 		Load("EndGame");
-		Assert.False(Find("EndMusic").GetComponent<AudioSource>().isPlaying);
-		Assert.Null(Find("EndMusic").GetComponent<s_StopMusic>());
+		Assert.DoesNotContain(Engine.scene, g => g.name == "EndMusic");
 	}
 
 	[Fact]

@@ -31,7 +31,7 @@ public class s_MusicPlayer : MonoBehaviour
 		{
 			//ridondanza per evitare effetto strano su unity editor
 			_audio.Stop();
-			DestroyObject(this);
+			DestroyObject(gameObject);
 		}else{
 		DontDestroyOnLoad (this);
 		_audio.Play ();
@@ -46,7 +46,7 @@ public class s_MusicPlayer : MonoBehaviour
 		if (Input.GetKeyDown(KeyCode.Escape)) {
 			//ridondanza per evitare effetto strano su unity editor
 			_audio.Stop();
-			DestroyObject(this);
+			DestroyObject(gameObject);
 			
 			CameraFade.StartAlphaFade( Color.black, false, 0.3f, 0, () => { Application.LoadLevel(sceneName); } );
 			

@@ -32,6 +32,6 @@ public class s_StopMusic : MonoBehaviour
 	void StopMusic()
 	{
 		source.Stop ();
-		DestroyObject(this);
+		DestroyObject(gameObject);
 	}
 }

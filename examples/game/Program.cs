@@ -34,8 +34,7 @@ static class Program {
 			+ ", saved LastScore " + PlayerPrefs.GetInt("LastScore") + ", BestScore " + PlayerPrefs.GetInt("BestScore"));
 		Until(() => Application.loadedLevelName == "EndGame");
 		Frame();
-		AudioSource endMusic = Find("EndMusic").GetComponent<AudioSource>();
-		Say("EndGame labels: best " + Scenes.bestValue.text + ", last " + Scenes.lastValue.text + "; its source playing " + endMusic.isPlaying + ", s_StopMusic removed " + !endMusic.GetComponent<s_StopMusic>());
+		Say("EndGame labels: best " + Scenes.bestValue.text + ", last " + Scenes.lastValue.text + "; EndMusic removed " + !Engine.scene.Any(g => g.name == "EndMusic"));
 		Until(() => Time.time >= 12);
 
 		Application.LoadLevel("MHE");
@@ -71,9 +70,10 @@ static class Program {
 	}
 
 	static void Report () {
-		AudioSource music = GameObject.FindGameObjectWithTag("Music").GetComponent<AudioSource>();
+		GameObject music = GameObject.FindGameObjectWithTag("Music");
 		string score = Scenes.player && Scenes.player.activeSelf ? "score " + Controller().inGameScoreLabel.text + ", player x " + Scenes.player.transform.position.x.ToString("F1") + "; " : "";
-		Say(score + "music " + music.clip.name + (music.loop ? " looped" : "") + (music.isPlaying ? "" : " stopped") + ", volume " + music.volume.ToString("F2"));
+		AudioSource source = music ? music.GetComponent<AudioSource>() : null;
+		Say(score + (source ? "music " + source.clip.name + (source.loop ? " looped" : "") + (source.isPlaying ? "" : " stopped") + ", volume " + source.volume.ToString("F2") : "no music"));
 	}
 
 	static string Colour () {
