@@ -86,8 +86,7 @@ public class s_PgController : MonoBehaviour {
             // the colour index.
             if (button.tag.Equals("touchBotton"))
             {
-                int plays = button.GetComponent<s_alertEye>().player;
-                ChangePlayer(plays,player);
+                ChangePlayer(button.GetComponent<s_alertEye>().player,player);
             }
         }
     }
@@ -131,9 +130,8 @@ public class s_PgController : MonoBehaviour {
         {
             onDeadSound.Play();
             collision.gameObject.collider2D.enabled = true;
-            string tag = collision.gameObject.tag;
 
-            destroyAllPillar(tag, collision.gameObject.transform.position);
+            destroyAllPillar(collision.gameObject.tag, collision.gameObject.transform.position);
             
             ManageDeath();
         }else if(IsSameColor(player, collision.gameObject.tag)){
