@@ -131,7 +131,7 @@ public class s_PgController : MonoBehaviour {
             onDeadSound.Play();
             collision.gameObject.collider2D.enabled = true;
 
-            destroyAllPillar(collision.gameObject.tag, collision.gameObject.transform.position);
+            enableAllPillar(collision.gameObject.tag, collision.gameObject.transform.position);
             
             ManageDeath();
         }else if(IsSameColor(player, collision.gameObject.tag)){
@@ -166,7 +166,7 @@ public class s_PgController : MonoBehaviour {
         return (p == color);
     }
 
-    private void destroyAllPillar(String tagToSearch, Vector3 posToSearch)
+    private void enableAllPillar(String tagToSearch, Vector3 posToSearch)
     {
 
         GameObject[] colArray = GameObject.FindGameObjectsWithTag(tagToSearch);
